@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+public class Placar {
+	public string codigo;
+	public string nomeNivel;
+	public int valor;
+	public string codigoGoogleGames;
+	public string codigoGameCenter;
+
+	public string GetCodigoDaPlataformaSocial()
+	{
+		// Always returns codigoGoogleGames. codigo and codigoGameCenter are never read.
+		string cod = codigo;
+
+		cod = codigoGoogleGames;
+
+		return cod;
+	}
+}
