@@ -128,7 +128,7 @@ namespace UnityEngine
 			objetos.RemoveAll (go => !go || go.transform.root.gameObject.prefab);
 			corrotinas.RemoveAll (c => c.fim);
 			cenaAtiva = nome;
-			Console.WriteLine ("cena carregada: " + nome);
+			Console.WriteLine ("scene: " + nome);
 			construindo = true;
 			try {
 				construtor ();
@@ -275,7 +275,7 @@ namespace UnityEngine
 				if (c.espera is WaitForEndOfFrame) pronta = fimDoQuadro && (c.quadro < quadro || c.antesDoFim);
 				else if (fimDoQuadro || c.quadro >= quadro) pronta = false;
 				else if (c.espera is WaitForSeconds) pronta = tempo >= c.ate - 1e-5;
-				else if (c.espera is WWW www) pronta = www.isDone;
+				else if (c.espera is WWW www) pronta = www.Esperar ();
 				else pronta = true;
 				if (pronta) Avancar (c);
 			}
