@@ -87,7 +87,11 @@ namespace UnityEngine
 			foreach (var a in adiados.ToArray ())
 				if (a.Key <= tempo + 1e-5) {
 					adiados.Remove (a);
-					a.Value ();
+					try {
+						a.Value ();
+					} catch (Exception e) {
+						Console.Error.WriteLine (e);
+					}
 				}
 			foreach (MonoBehaviour mb in Vivos ())
 				if (mb.iniciou && mb.ligado) Chamar (mb, "LateUpdate");
