@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -240,6 +241,11 @@ public class TestesPartida : Base
 		Nivel ();
 		Jogador ().AddMoedas (20, false);
 		Tocar (false);
+		Advertisement.resultado = ShowResult.Skipped;
+		Cmd ("tap HUDHelperGame.btAssistirVideo");
+		Assert.Equal (20, Salvo ().moedas);
+		Assert.Contains ("analytics: ad_skip", Linhas ());
+		Advertisement.resultado = ShowResult.Finished;
 		Cmd ("tap HUDHelperGame.btAssistirVideo");
 		Assert.Equal (40, Salvo ().moedas);
 		Assert.Equal ("Bonus +20", Hud ().moedasBonus.text);

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine.Analytics
 {
-	public enum StoreType { Soft, Premium }
+	public enum StoreType { Soft }
 	public enum AdvertisingNetwork { AdMob, Unity, UnityAds }
 	public enum AuthorizationNetwork { Google }
 	public enum ShareType { TextOnly }

@@ -354,7 +354,7 @@ namespace UnityEngine
 		public static bool GetKeyDown (KeyCode key) { return Motor.teclasDoQuadro.Contains (key); }
 	}
 
-	public enum KeyCode { None, Escape, Pause, H }
+	public enum KeyCode { Escape, Pause, H }
 
 	public static class Time
 	{

@@ -141,8 +141,6 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 		public Transform root { get { return pai == null ? this : pai.root; } }
-		public int childCount { get { return filhos.Count; } }
-		public Transform GetChild (int i) { return filhos [i]; }
 
 		public Transform parent {
 			get { return pai; }
@@ -154,7 +152,6 @@ namespace UnityEngine
 				position = p;
 			}
 		}
-		public void SetParent (Transform p) { parent = p; }
 	}
 
 	public class Behaviour : Component
