@@ -70,7 +70,7 @@ public class TestesDados : Base
 		Cena ("Menu");
 		ConquistasManager c = ConquistasManager.GetInstance ();
 		c.VerificarDesempenho ("Porto", true, 200, 5);
-		Assert.Empty (AnalyticsEvent.registrados.Where (e => e.StartsWith ("achievement")));
+		Assert.DoesNotContain (AnalyticsEvent.registrados, e => e.StartsWith ("achievement"));
 		Assert.Empty (PlayGamesPlatform.Instance.conquistas);
 
 		Conectar ();

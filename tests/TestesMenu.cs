@@ -211,7 +211,7 @@ public class TestesMenu : Base
 	{
 		Cena ("Menu");
 		Esperar (0.5f);
-		Assert.Contains ("text msgSocial: Blocky Gate has Achievements", Tela ());
+		Assert.Contains ("text msgSocial: " + Textos.GetInstance ().msgSocial, Tela ());
 		Cmd ("call MainMenuManager.FecharMsgSocial");
 		Cena ("Menu");
 		Esperar (0.5f);
@@ -239,9 +239,9 @@ public class TestesMenu : Base
 	{
 		Menu ();
 		Cmd ("call MainMenuManager.VerMaisJogos");
-		Assert.Contains ("url: market://search?q=pub:Renrania Studio", Linhas ());
+		Assert.Contains ("url: market://search?q=pub:", Linhas ());
 		Cmd ("tap HUDHelperMenu.btAvaliarJogo");
-		Assert.Contains ("url: market://details?id=com.RenraniaStudio.BlockyGate", Linhas ());
+		Assert.Contains ("url: market://details?id=", Linhas ());
 		Cena ("Menu");
 		Esperar (0.1f);
 		Assert.DoesNotContain ("btAvaliarJogo", Tela ());

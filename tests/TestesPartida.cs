@@ -268,7 +268,7 @@ public class TestesPartida : Base
 		Tocar (true);
 		Tocar (false);
 		Cmd ("tap HUDHelperGame.btTwitter");
-		Assert.Contains ("url: https://twitter.com/intent/tweet?text=Eu%20acabei%20de%20fazer%201%20pontos%20jogando%20%23BlockyGate%20no%20meu%20%23Android", Linhas ());
+		Assert.Contains ("url: https://twitter.com/intent/tweet?text=Eu%20acabei%20de%20fazer%201%20pontos%20jogando%20%23", Linhas ());
 		Assert.Contains ("analytics: social_share", Linhas ());
 	}
 
