@@ -157,9 +157,11 @@ public class TestesMenu : Base
 		Assert.Equal (DateTime.Now.ToString ("dd-MM-yyyy"), Salvo ().ultimoDiaJogado);
 
 		Cmd ("tap HUDHelperMenu.botaoDobrarPresente");
+		Esperar (0.1f);
 		Assert.Equal (2 * presente, Salvo ().moedas);
 		Assert.Contains ("text msgBonus", Tela ());
 		Cmd ("call MainMenuManager.AssistirVideo");
+		Esperar (0.1f);
 		Assert.Equal (2 * presente, Salvo ().moedas);
 	}
 

@@ -243,14 +243,17 @@ public class TestesPartida : Base
 		Tocar (false);
 		Advertisement.resultado = ShowResult.Skipped;
 		Cmd ("tap HUDHelperGame.btAssistirVideo");
+		Esperar (0.1f);
 		Assert.Equal (20, Salvo ().moedas);
 		Assert.Contains ("analytics: ad_skip", Linhas ());
 		Advertisement.resultado = ShowResult.Finished;
 		Cmd ("tap HUDHelperGame.btAssistirVideo");
+		Esperar (0.1f);
 		Assert.Equal (40, Salvo ().moedas);
 		Assert.Equal ("Bonus +20", Hud ().moedasBonus.text);
 		Assert.DoesNotContain ("btAssistirVideo", Tela ());
 		Cmd ("call GameManager.AssistirVideo");
+		Esperar (0.1f);
 		Assert.Equal (40, Salvo ().moedas);
 
 		Nivel ();

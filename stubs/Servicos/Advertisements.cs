@@ -1,5 +1,5 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): a rewarded video is always ready and, once shown,
-// finishes, unless a test chooses another result.
+// finishes on the next frame, unless a test chooses another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,8 +20,11 @@ namespace UnityEngine.Advertisements
 
 		public static void Show (string placementId, ShowOptions showOptions)
 		{
-			Console.WriteLine ("ad: " + placementId + " shown, " + resultado);
-			if (showOptions != null && showOptions.resultCallback != null) showOptions.resultCallback (resultado);
+			ShowResult r = resultado;
+			Motor.Adiar (0, () => {
+				Console.WriteLine ("ad: " + placementId + " shown, " + r);
+				if (showOptions != null && showOptions.resultCallback != null) showOptions.resultCallback (r);
+			});
 		}
 	}
 }
