@@ -162,7 +162,7 @@ namespace UnityEngine
 		}
 
 		// O objeto acabou de ficar ativo (ou foi criado por Instantiate): Awake e OnEnable na arvore.
-		internal static void AoCriar (GameObject go)
+		internal static void AoAtivar (GameObject go)
 		{
 			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.componentes.ToArray ())
@@ -171,7 +171,7 @@ namespace UnityEngine
 					else Ativar (mb);
 				}
 			foreach (Transform t in go.transform.filhos.ToArray ())
-				AoCriar (t.gameObject);
+				AoAtivar (t.gameObject);
 		}
 
 		internal static void AoDesativar (GameObject go)
@@ -234,7 +234,7 @@ namespace UnityEngine
 		}
 
 		// Envia uma mensagem pelo nome, privada ou nao, como o motor; um erro do script e impresso e o jogo segue.
-		internal static void Chamar (MonoBehaviour mb, string nome, params object[] args)
+		internal static void Chamar (MonoBehaviour mb, string nome)
 		{
 			Type tipo = mb.GetType ();
 			var chave = (tipo, nome);
@@ -246,7 +246,7 @@ namespace UnityEngine
 			}
 			if (m == null) return;
 			try {
-				m.Invoke (mb, args.Length == 0 ? null : args);
+				m.Invoke (mb, null);
 			} catch (TargetInvocationException e) {
 				Console.Error.WriteLine (e.InnerException);
 			}

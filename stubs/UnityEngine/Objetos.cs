@@ -33,7 +33,7 @@ namespace UnityEngine
 				if (par.Value is Component c && !(c is Transform))
 					Motor.RemapearCampos (c, mapa);
 			copia.transform.position = position;
-			Motor.AoCriar (copia);
+			Motor.AoAtivar (copia);
 			return (T)mapa [original];
 		}
 
@@ -110,7 +110,7 @@ namespace UnityEngine
 				ativo = false;
 			} else {
 				ativo = true;
-				if (!antes && activeInHierarchy) Motor.AoCriar (this);
+				if (!antes && activeInHierarchy) Motor.AoAtivar (this);
 			}
 		}
 	}
