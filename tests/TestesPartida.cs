@@ -30,7 +30,7 @@ public class TestesPartida : Base
 		Assert.Equal (3.25f, (float)Privado (Um<GameManager> (), "tempoDeReacao"), 2);
 
 		// A fila recicla: passadas cinco vagas, a mais antiga volta ao fim e a fila fica em quatro.
-		for (int i = 0; i < 40 && Jogador ().GetMoedas () == 0; i++) Tocar (true);
+		for (int i = 0; i < 60 && (i < 6 || Jogador ().GetMoedas () == 0); i++) Tocar (true);
 		Assert.Equal (4, Fila ().Count);
 		Assert.Equal (8, Motor.Encontrar<Veiculo> ().Count (v => v.gameObject.activeSelf));
 		Assert.InRange (Jogador ().GetMoedas (), 5, 19);
