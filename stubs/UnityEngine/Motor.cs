@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static List<T> Encontrar<T> ()
 		{
 			List<T> lista = new List<T> ();
-			foreach (GameObject go in objetos.ToArray ()) {
+			foreach (GameObject go in objetos) {
 				if (!go || go.transform.root.gameObject.prefab) continue;
 				if (go is T g) lista.Add (g);
 				foreach (Component c in go.componentes)
@@ -148,7 +148,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> Vivos ()
 		{
 			List<MonoBehaviour> lista = new List<MonoBehaviour> ();
-			foreach (GameObject go in objetos.ToArray ())
+			foreach (GameObject go in objetos)
 				if (go.activeInHierarchy)
 					foreach (Component c in go.componentes)
 						if (c is MonoBehaviour mb && mb.ligado) lista.Add (mb);
