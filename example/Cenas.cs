@@ -198,6 +198,8 @@ public static class Cenas
 		Dentro (hud, "grupoGameOver", "jogarDeNovo", "menu", "textoResultados", "textoSemBonus", "btPlacares", "btConquistas", "btAssistirVideo",
 			"pontosFinal", "recordeFinal", "moedasFinal", "lbDobrarMoedas", "moedasBonus", "btTwitter");
 		Dentro (hud, "btPause", "lbPause", "lbRetomar");
+		Dentro (hud, "btPlacares", "lbPlacares");
+		Dentro (hud, "btConquistas", "lbConquistas");
 		foreach (Image e in hud.estrelasIco) {
 			e.transform.parent = hud.grupoGameOver.transform;
 			e.gameObject.SetActive (false);

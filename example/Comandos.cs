@@ -87,7 +87,7 @@ public static class Comandos
 		return "";
 	}
 
-	/// <summary>A tela: a cena, cada texto ativo, cada botao e caixa ativos, cada vaga ativa com seu lado.</summary>
+	/// <summary>A tela: a cena, cada texto ativo, cada botao e caixa ativos, cada imagem e luz ativas, cada vaga ativa (ou item) com seu lado.</summary>
 	public static string Mostrar ()
 	{
 		StringBuilder s = new StringBuilder ("scene " + UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name + "\n");
@@ -96,7 +96,9 @@ public static class Comandos
 			if (b is Text t && t.enabled) s.Append ("  text ").Append (t.gameObject.name).Append (": ").Append (t.text).Append ('\n');
 			else if (b is Button bt) s.Append ("  button ").Append (bt.gameObject.name).Append (bt.interactable ? "" : " (disabled)").Append ('\n');
 			else if (b is Toggle tg) s.Append ("  toggle ").Append (tg.gameObject.name).Append (tg.isOn ? " [x]" : " [ ]").Append ('\n');
-			else if (b is Slot sl) s.Append ("  slot ").Append (sl.GetDirecao ()).Append (" x=").Append (sl.transform.position.x.ToString ("F1", CultureInfo.InvariantCulture)).Append ('\n');
+			else if (b is Image im && im.enabled) s.Append ("  image ").Append (im.gameObject.name).Append (im.sprite ? " " + im.sprite.name : "").Append (" fill ").Append (im.fillAmount.ToString ("F2", CultureInfo.InvariantCulture)).Append ('\n');
+			else if (b is Light l && l.enabled) s.Append ("  light ").Append (l.gameObject.name).Append (" intensity ").Append (l.intensity.ToString ("F2", CultureInfo.InvariantCulture)).Append ('\n');
+			else if (b is Slot sl) s.Append (sl is Item it ? "  item " + it.tipoDoItem + " " : "  slot ").Append (sl.GetDirecao ()).Append (" x=").Append (sl.transform.position.x.ToString ("F1", CultureInfo.InvariantCulture)).Append ('\n');
 		}
 		return s.ToString ();
 	}

@@ -76,6 +76,7 @@ public class TestesPartida : Base
 		Assert.True (LevelManager.EstaNoite ());
 		Assert.Equal (LightShadows.None, lm.luzPrincipal.shadows);
 		Assert.Equal (lm.corDaLuzNoite.b, lm.luzPrincipal.color.b);
+		Assert.Contains ("light Light intensity 0.30", Tela ());
 		Assert.All (lm.listaDeObjetosNoturnos, o => Assert.True (o.activeSelf));
 		Assert.All (lm.animacoesObjsNoturnos, a => Assert.True (a.enabled));
 		Assert.All (Motor.Encontrar<VeiculoSimples> (), v => Assert.True (v.farois.activeSelf));
@@ -102,6 +103,7 @@ public class TestesPartida : Base
 		gm.probabilidadeItens = 1;
 		Jogador ().AddPonto (11);
 		while (!(Frente () is Item)) Tocar (true);
+		Assert.Contains ("item " + tipo + " ", Tela ());
 		Tocar (true);
 	}
 
@@ -109,7 +111,7 @@ public class TestesPartida : Base
 	public void J13_ItensCongelamAutomatizamEnchemEDaoRevive ()
 	{
 		PegarItem (TipoItem.CONGELAR);
-		Assert.True (Hud ().barraDeTempoCongelada.gameObject.activeInHierarchy);
+		Assert.Contains ("image barraDeTempoCongelada fill", Tela ());
 		float tempo = (float)Privado (Um<GameManager> (), "tempoDeReacao");
 		Esperar (4.9f);
 		Assert.Equal (tempo, (float)Privado (Um<GameManager> (), "tempoDeReacao"));
@@ -147,6 +149,7 @@ public class TestesPartida : Base
 		Assert.False (Hud ().grupoGameOver.activeSelf);
 		Cmd ("tap HUDHelperGame.toggleAudio");
 		Cmd ("tap HUDHelperGame.toggleVibrate");
+		Assert.Contains ("image lbVibrateOff fill 1.00\n  button toggleAudio\n  image lbAudioOff", Tela ());
 		Cmd ("key Pause");
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (Hud ().grupoJogoEmPausa.activeSelf);
@@ -179,6 +182,7 @@ public class TestesPartida : Base
 		Esperar (1);
 		// Duas estrelas, uma ja ganha antes: so a nova aparece.
 		Assert.Equal (new[] { true, false, false, false, false }, Hud ().estrelasIco.Select (e => e.gameObject.activeSelf));
+		Assert.Contains ("image estrelasIco0 fill 1.00", Tela ());
 
 		PlayerInfo salvo = Salvo ();
 		Assert.Equal ((250, 2, 20), (salvo.niveisDesbloqueados [0].recorde, salvo.niveisDesbloqueados [0].estrelas, salvo.moedas));
