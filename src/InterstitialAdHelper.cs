@@ -76,7 +76,9 @@ public class InterstitialAdHelper : MonoBehaviour
     {
         if (removeuAds) return;
 
-        // Each call replaces anuncio with a fresh ad and attaches the handlers to that new ad.
+        // Each call destroys the previous ad, replaces anuncio with a fresh one and attaches the
+        // handlers to that new ad.
+        if (anuncio != null) anuncio.Destroy();
         anuncio = new InterstitialAd(requestId);
         
         anuncio.OnAdLoaded += HandleOnAdLoaded;        

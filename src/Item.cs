@@ -54,7 +54,7 @@ public class Item : Slot {
 	}
 	void Desativar(){
 		//Desativa a aura e troca a textura
-		auraMesh.gameObject.SetActive(false);
+		if(auraMesh){ auraMesh.gameObject.SetActive(false); }
 		meshItem.material.mainTexture = texturaItemDesativado;
 	}
 }

@@ -349,7 +349,9 @@ public class MainMenuManager : MonoBehaviour {
         dataAtual = ultimoDiaJogado;
         WWW www = new WWW(url);
         yield return www;
-        timeData = www.text;
+        // Uma resposta de erro não vale como data.
+        timeData = string.IsNullOrEmpty(www.error) ? www.text : string.Empty;
+        www.Dispose();
         string[] words = timeData.Split('/');
 
         if(words[0] != null && !words[0].Equals(string.Empty)) {

@@ -27,6 +27,7 @@ public class Splash : MonoBehaviour
 
         AndroidJavaClass clazz = new AndroidJavaClass("android.os.Build$VERSION");
         int codigoVersao = clazz.GetStatic<int>("SDK_INT");
+        clazz.Dispose();
         // An SDK_INT below 21 stretches the splash to 5 seconds.
         if (codigoVersao < 21)
         {

@@ -95,11 +95,12 @@ public class TestesPartida : Base
 	}
 
 	/// <summary>Joga com so um tipo de item ate pegar o primeiro.</summary>
-	static void PegarItem (TipoItem tipo)
+	static void PegarItem (TipoItem tipo, bool comAura = true)
 	{
 		Nivel ();
 		GameManager gm = Um<GameManager> ();
 		gm.itens = gm.itens.Where (i => i.tipoDoItem == tipo).ToArray ();
+		if (!comAura) gm.itens [0].auraMesh = null;
 		gm.probabilidadeItens = 1;
 		Jogador ().AddPonto (11);
 		while (!(Frente () is Item)) Tocar (true);
@@ -129,7 +130,9 @@ public class TestesPartida : Base
 		PegarItem (TipoItem.INC_TEMPO);
 		Assert.Equal (5f, (float)Privado (Um<GameManager> (), "tempoDeReacao"));
 
-		PegarItem (TipoItem.REVIVE);
+		// Um item sem aura tambem e pego: troca a textura e da o revive.
+		PegarItem (TipoItem.REVIVE, false);
+		Assert.Same (Um<Item> ().texturaItemDesativado, Um<Item> ().meshItem.material.mainTexture);
 		Tocar (false);
 		Assert.Equal (1, Salvo ().revives);
 	}

@@ -1,5 +1,5 @@
 // Stand-in for Google's AdMob SDK (GoogleMobileAds.Api): an interstitial loads at once, and showing it
-// opens and closes it; it must be loaded again before the next show.
+// opens and closes it; it must be loaded again before the next show, and a destroyed one is done.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -33,6 +33,13 @@ namespace GoogleMobileAds.Api
 		}
 
 		public bool IsLoaded () { return carregado; }
+
+		/// <summary>Um anuncio destruido nao se mostra nem avisa mais ninguem.</summary>
+		public void Destroy ()
+		{
+			carregado = false;
+			OnAdLoaded = OnAdOpening = OnAdClosed = null;
+		}
 
 		public void Show ()
 		{
