@@ -289,8 +289,7 @@ public class GameManager : MonoBehaviour
     // Instancia um veículo
     private void InstanciarInimigo(){
 
-        GameObject veiculo = null;
-        veiculo = Instantiate(prefabVeiculo, posVeiculo, Quaternion.identity);
+        GameObject veiculo = Instantiate(prefabVeiculo, posVeiculo, Quaternion.identity);
         Slot veiculoSlot = veiculo.GetComponent<Slot>();
         ReordenarPool(veiculoSlot);
         

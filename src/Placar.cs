@@ -11,10 +11,6 @@ public class Placar {
 	public string GetCodigoDaPlataformaSocial()
 	{
 		// Always returns codigoGoogleGames. codigo and codigoGameCenter are never read.
-		string cod = codigo;
-
-		cod = codigoGoogleGames;
-
-		return cod;
+		return codigoGoogleGames;
 	}
 }
