@@ -64,7 +64,7 @@ public static class Cenas
 		loja.mHUDmoedas = hud.moedas;
 		Preencher (loja);
 		loja.expositores = new ExpositorLoja[6];
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i < loja.expositores.Length; i++) {
 			loja.expositores [i] = Filho (loja.grupoExpositores.transform, "expositor" + i).AddComponent<ExpositorLoja> ();
 			Preencher (loja.expositores [i]);
 		}
@@ -143,7 +143,7 @@ public static class Cenas
 		GameObject p = Motor.NovoPrefab ("VeiculoVariavel");
 		VeiculoVariavel v = p.AddComponent<VeiculoVariavel> ();
 		v.veiculos = new VeiculoVariavelHelper[2];
-		for (int i = 0; i < 2; i++) {
+		for (int i = 0; i < v.veiculos.Length; i++) {
 			VeiculoVariavelHelper h = Filho (p.transform, "variante" + i).AddComponent<VeiculoVariavelHelper> ();
 			h.meshesVeiculo = Varios<Renderer> (h.transform, "mesh", 2);
 			h.matAtivoLista = new Material[] { new Material (), new Material () };

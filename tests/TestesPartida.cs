@@ -128,7 +128,7 @@ public class TestesPartida : Base
 		Assert.True (Hud ().grupoControles.activeSelf);
 
 		PegarItem (TipoItem.INC_TEMPO);
-		Assert.Equal (5f, (float)Privado (Um<GameManager> (), "tempoDeReacao"));
+		Assert.Equal (Um<GameManager> ().maxTempoDeReacao, (float)Privado (Um<GameManager> (), "tempoDeReacao"));
 
 		// Um item sem aura tambem e pego: troca a textura e da o revive.
 		PegarItem (TipoItem.REVIVE, false);
