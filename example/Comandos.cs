@@ -38,8 +38,7 @@ public static class Comandos
 	/// <summary>Roda S segundos de quadros, no ritmo de targetFrameRate.</summary>
 	public static void Esperar (float segundos)
 	{
-		int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
-		for (int i = 0; i < Math.Round (segundos * fps); i++) Motor.Quadro ();
+		for (int i = 0; i < Math.Round (segundos * Motor.QuadrosPorSegundo ()); i++) Motor.Quadro ();
 	}
 
 	static Component Componente (string nome)

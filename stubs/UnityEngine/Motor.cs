@@ -47,6 +47,9 @@ namespace UnityEngine
 
 		public static void PressionarTecla (KeyCode tecla) { teclasPendentes.Add (tecla); }
 
+		/// <summary>Application.targetFrameRate, ou 60 enquanto nao foi definido.</summary>
+		public static int QuadrosPorSegundo () { return Application.targetFrameRate > 0 ? Application.targetFrameRate : 60; }
+
 		/// <summary>Os objetos vivos de um tipo (GameObject ou componente), ativos ou nao, em ordem de criacao.</summary>
 		public static List<T> Encontrar<T> ()
 		{
@@ -66,8 +69,7 @@ namespace UnityEngine
 			quadro++;
 			teclasDoQuadro = teclasPendentes;
 			teclasPendentes = new HashSet<KeyCode> ();
-			int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
-			Time.deltaTime = 1f / fps * Time.timeScale;
+			Time.deltaTime = 1f / QuadrosPorSegundo () * Time.timeScale;
 			tempo += Time.deltaTime;
 			Time.time = (float)tempo;
 
