@@ -81,7 +81,8 @@ public abstract class Base : IDisposable
 		Um<GameManager> ().probabilidadeItens = int.MaxValue;
 	}
 
-	protected static Slot Frente () { return (Slot)((ArrayList)Privado (Um<GameManager> (), "slots")) [0]; }
+	protected static ArrayList Fila () { return (ArrayList)Privado (Um<GameManager> (), "slots"); }
+	protected static Slot Frente () { return (Slot)Fila () [0]; }
 
 	/// <summary>Toca o lado da vaga da frente; sem inverterControles, o botao da esquerda responde a direita.</summary>
 	protected static void Tocar (bool certo)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -12,7 +11,6 @@ public class TestesPartida : Base
 {
 	static HUDHelperGame Hud () { return HUDHelperGame.GetInstance (); }
 	static PlayerStatusGame Jogador () { return Um<PlayerStatusGame> (); }
-	static ArrayList Fila () { return (ArrayList)Privado (Um<GameManager> (), "slots"); }
 
 	[Fact]
 	public void J11_AcertoPontuaEAFilaAndaEErroTerminaARodada ()
